@@ -1,0 +1,8 @@
+using Microsoft.VisualBasic;
+
+namespace RadarToolsCorrect
+{
+  class RadarUtilities
+  {
+  }
+}
