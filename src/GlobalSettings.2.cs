@@ -2,7 +2,7 @@ using System;
 
 namespace RadarToolsCorrect
 {
-    public static class GlobalSettings
+    public static partial class GlobalSettings
     {
         public static string appDataDir = Environment.GetEnvironmentVariable("APPDATA");
         public static string radarToolsDir = appDataDir + "\\RadarTools";

@@ -2,10 +2,8 @@ using System;
 
 namespace RadarToolsCorrect
 {
-  public class GlobalSettings
+  public static partial class GlobalSettings
   {
-    public static String appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-    public static String radarToolsDir = appDataDir + @"\RadarTools";
     public static String downloadsDir = radarToolsDir + @"\downloads";
 
   }

@@ -5,12 +5,16 @@ using System.Windows.Forms;
 
 namespace RadarToolsCorrect
 {
-    public class RadarToolsExtentions : Extension
+    public partial class RadarToolsExtentions : Extension
     {
         #region OVERRIDABLE CLASS EVENTS
         private static RadarToolsExtentions s_extension = null;
         private bool _isWctInstalled;
 
+        /// <summary>
+        /// Overriding the extension 'OnUpdate' event was unstable, 
+        /// and was added in a button override because it was stable there
+        /// </summary>
         public bool isEnabled
         {
             get { return this.State == ExtensionState.Enabled; }

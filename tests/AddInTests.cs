@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ESRI.ArcGIS;
+using ESRI.ArcGIS.Desktop.AddIns;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RadarToolsCorrect.Tests
+{
+    /// <summary>The add-in, loaded once through the stand-in ArcMap as its Main loads it.</summary>
+    public class ArcMapFixture : IDisposable
+    {
+        public readonly Host Host;
+        public readonly string AppData = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public ArcMapFixture()
+        {
+            Environment.SetEnvironmentVariable("APPDATA", AppData);
+            Host host = null;
+            User.Do(() => host = Host.Load(AppDomain.CurrentDomain.BaseDirectory));
+            Host = host;
+        }
+
+        public void Dispose() { Host.Close(); }
+    }
+
+    /// <summary>Does what a user does: runs an action and answers each dialog that it opens.</summary>
+    public static class User
+    {
+        /// <summary>Returns what the user saw: the text of each message box (closed with OK) and each line printed.</summary>
+        public static List<string> Do(Action action, Action<Form> answer = null)
+        {
+            List<string> seen = new List<string>();
+            HashSet<Form> answered = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
+                {
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text == null)
+                        answer(form);
+                    else
+                    {
+                        seen.Add((string)text.GetValue(form));
+                        Controls(form).OfType<System.Windows.Forms.Button>().First().PerformClick();
+                    }
+                }
+            };
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+                Console.SetOut(console);
+            }
+            seen.AddRange(output.ToString().Split('\n').Select(line => line.Trim()));
+            return seen;
+        }
+
+        public static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>();
+        }
+    }
+
+    public class AddInTests : IClassFixture<ArcMapFixture>
+    {
+        readonly ArcMapFixture arcMap;
+
+        public AddInTests(ArcMapFixture arcMap)
+        {
+            this.arcMap = arcMap;
+            arcMap.Host.Application.Map.Layers.Clear();
+        }
+
+        List<string> Click(string caption, Action<Form> answer = null)
+        {
+            return User.Do(() => arcMap.Host.Run(caption), answer);
+        }
+
+        [Fact]
+        public void ExtensionEnablesButtonsOnceEnabled()
+        {
+            Extension extension = RadarToolsExtentions.GetExtension();
+            User.Do(() => extension.SetState(ExtensionState.Disabled));
+            Assert.Contains("Get Selected Radar is disabled.", Click("Get Selected Radar"));
+            Assert.Contains("Hello World is disabled.", Click("Hello World"));
+
+            User.Do(() => extension.SetState(ExtensionState.Enabled));
+            Assert.Contains("Cannot find a valid radar layer", Click("Get Selected Radar"));
+        }
+    }
+}
