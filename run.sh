@@ -1,14 +1,21 @@
 #!/usr/bin/env bash
-# Builds the add-in and the stand-in ArcMap, then either runs the tests (bash run.sh test)
-# or starts the stand-in ArcMap with the add-in (bash run.sh start). Needs dotnet, mono and Xvfb.
+# Builds the add-in and the stand-ins, starts the stand-in web sites (and Xvfb where there is no display),
+# then either runs the tests (bash run.sh test) or starts the stand-in ArcMap with the add-in (bash run.sh start).
+# Needs dotnet, mono and Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build -nologo -v q tests/RadarToolsCorrect.Tests.csproj
+dotnet build -nologo -v q stubs/WebServer/WebServer.csproj
+trap 'kill $(jobs -p) 2>/dev/null' EXIT
+
+port="${PROXY_PORT:-8642}"
+log="$(mktemp)"
+mono stubs/WebServer/bin/Debug/net48/WebServer.exe stubs/www "$port" > "$log" &
+until grep -q Listening "$log"; do sleep 0.2; done
+export http_proxy="http://127.0.0.1:$port"
 
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :87 -screen 0 1280x1024x24 >/dev/null 2>&1 &
-  xvfb=$!
-  trap 'kill $xvfb' EXIT
   export DISPLAY=:87
   sleep 1
 fi

@@ -6,6 +6,6 @@ namespace RadarToolsCorrect
     {
         public static string appDataDir = Environment.GetEnvironmentVariable("APPDATA");
         public static string radarToolsDir = appDataDir + "\\RadarTools";
-        public static string wctInstallDir = radarToolsDir + "\\wct";
+        public static string wctInstallDir = radarToolsDir + "\\wct-3.7.3";
     }
 }

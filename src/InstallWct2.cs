@@ -44,6 +44,7 @@ namespace RadarToolsCorrect
                 MessageBox.Show("Install Weather Climate Toolkit takes several minutes. Please wait PATIENTLY!\r\nClick OK to continue.");
                 DownloadWct(wctMapPath);
                 ExtractWct(wctMapPath);
+                mainExt.isWctInstalled = true;
             }
             else
             {

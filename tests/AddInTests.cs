@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS;
+using ESRI.ArcGIS.Carto;
 using ESRI.ArcGIS.Desktop.AddIns;
 using Xunit;
 
@@ -96,10 +97,64 @@ namespace RadarToolsCorrect.Tests
             Extension extension = RadarToolsExtentions.GetExtension();
             User.Do(() => extension.SetState(ExtensionState.Disabled));
             Assert.Contains("Get Selected Radar is disabled.", Click("Get Selected Radar"));
-            Assert.Contains("Hello World is disabled.", Click("Hello World"));
 
             User.Do(() => extension.SetState(ExtensionState.Enabled));
+            Assert.DoesNotContain("Get Selected Radar is disabled.", Click("Get Selected Radar"));
+        }
+
+        [Fact]
+        public void InstallWctEnablesHelloWorld()
+        {
+            Assert.Contains("Hello World is disabled.", Click("Hello World"));
+
+            Assert.Contains(Click("Install WCT"), seen => seen.StartsWith("Install Weather Climate Toolkit takes several minutes."));
+            Assert.True(File.Exists(Path.Combine(arcMap.AppData, "RadarTools", "wct-3.7.3", "dist", "wct-3.7.3.jar")));
+            Assert.Contains("It is working! PWD=" + typeof(HelloWorld).Assembly.Location, Click("Hello World"));
+
+            Assert.Contains("Weather Climate Toolkit already installed.", Click("Install WCT"));
+        }
+
+        [Fact]
+        public void AddRadarLayerAddsTheLabelledStationsOnce()
+        {
+            Assert.Contains("WSR-88D Stations: 5 features, 0 selected, label [SITE]", Click("Add Radar Layer"));
+
+            Assert.Contains("WSR-88D Stations already loaded.", Click("Add Radar Layer"));
+            Assert.Single(arcMap.Host.Application.Map.Layers);
+        }
+
+        [Fact]
+        public void AddReflectivityImageAddsTheImageOfTheChosenTime()
+        {
+            Click("Add Reflectivity Image", form =>
+            {
+                User.Controls(form).OfType<DateTimePicker>().Single().Value = new DateTime(2004, 8, 13, 0, 0, 0);
+                User.Controls(form).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "Load").PerformClick();
+            });
+
+            string image = Path.Combine(arcMap.AppData, "RadarTools", "Images", "n0r_200408130000");
+            Assert.True(File.Exists(image + ".wld"));
+            RasterLayerClass layer = Assert.IsType<RasterLayerClass>(Assert.Single(arcMap.Host.Application.Map.Layers));
+            Assert.Equal(image + ".png", Path.GetFullPath(layer.FilePath));
+        }
+
+        [Fact]
+        public void GetSelectedRadarListsTheSelectedStations()
+        {
             Assert.Contains("Cannot find a valid radar layer", Click("Get Selected Radar"));
+            Click("Add Radar Layer");
+            Click("select \"WSR-88D Stations\" SITE KTLH KAMX");
+
+            string[] sites = null;
+            string time = null;
+            Click("Get Selected Radar", form =>
+            {
+                sites = User.Controls(form).OfType<ListBox>().Single().Items.Cast<string>().ToArray();
+                time = User.Controls(form).OfType<Label>().Single().Text;
+                User.Controls(form).OfType<System.Windows.Forms.Button>().Single().PerformClick();
+            });
+            Assert.Equal(new[] { "KTLH  30.3975, -84.3289", "KAMX  25.6111, -80.4128" }, sites);
+            Assert.Equal("2004-08-13 00:00", time);
         }
     }
 }
