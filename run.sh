@@ -8,11 +8,12 @@ dotnet build -nologo -v q tests/RadarToolsCorrect.Tests.csproj
 dotnet build -nologo -v q stubs/WebServer/WebServer.csproj
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 
-port="${PROXY_PORT:-8642}"
+# Port 0 lets the server take a free port, so a test run and a started ArcMap can run side by side.
 log="$(mktemp)"
-mono stubs/WebServer/bin/Debug/net48/WebServer.exe stubs/www "$port" > "$log" &
-until grep -q Listening "$log"; do sleep 0.2; done
-export http_proxy="http://127.0.0.1:$port"
+mono stubs/WebServer/bin/Debug/net48/WebServer.exe stubs/www "${PROXY_PORT:-0}" > "$log" &
+server=$!
+until grep -q Listening "$log"; do kill -0 $server 2>/dev/null || { cat "$log"; exit 1; }; sleep 0.2; done
+export http_proxy="http://$(sed -n 's/^Listening on //p' "$log")"
 
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :87 -screen 0 1280x1024x24 >/dev/null 2>&1 &

@@ -2,7 +2,7 @@
 // (www1.ncdc.noaa.gov) and the Iowa Environmental Mesonet archive (mesonet.agron.iastate.edu).
 // It listens on 127.0.0.1 as an HTTP proxy, reached through the http_proxy setting, and answers
 // each request for http://HOST/PATH with the file ROOT/HOST/PATH, or 404 where there is none.
-// Usage: WebServer.exe ROOT PORT
+// Usage: WebServer.exe ROOT PORT (0 for a free port, which it prints)
 using System;
 using System.IO;
 using System.Net;
