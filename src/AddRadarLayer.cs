@@ -42,7 +42,16 @@ namespace RadarToolsCorrect
       }
 
       #region DownloadShapefile
-      string shapefile_path = DownloadRadarLayer();  // This returns the path to the specific shapefile I want
+      string shapefile_path;
+      try
+      {
+        shapefile_path = DownloadRadarLayer();  // This returns the path to the specific shapefile I want
+      }
+      catch (WebException)
+      {
+        MessageBox.Show("Network Error! You could try again later!");
+        return;
+      }
       IWorkspaceFactory pShpWsF = new ShapefileWorkspaceFactoryClass();
       IWorkspace pShpWs = pShpWsF.OpenFromFile(Path.GetDirectoryName(shapefile_path), 0);
       IFeatureWorkspace pFeatWork = pShpWs as IFeatureWorkspace as IFeatureWorkspace;
@@ -108,6 +117,7 @@ namespace RadarToolsCorrect
       catch (Exception ex)
       {
         Console.WriteLine(ex.ToString());
+        throw;
       }
     }
 
@@ -121,56 +131,61 @@ namespace RadarToolsCorrect
       Directory.SetCurrentDirectory(baseDir);
 
       // Extract the zip
-      using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctPath)))
+      try
       {
-
-        ZipEntry theEntry;
-        while ((theEntry = s.GetNextEntry()) != null)
+        using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctPath)))
         {
-          Console.WriteLine(theEntry.Name);
 
-          // Only extract entries that resolve inside the extraction folder
-          string entryPath = Path.GetFullPath(Path.Combine(baseDir, theEntry.Name));
-          if (!entryPath.StartsWith(basePrefix, StringComparison.OrdinalIgnoreCase))
+          ZipEntry theEntry;
+          while ((theEntry = s.GetNextEntry()) != null)
           {
-            continue;
-          }
+            Console.WriteLine(theEntry.Name);
 
-          string directoryName = Path.GetDirectoryName(theEntry.Name);
-          string fileName = Path.GetFileName(theEntry.Name);
-
-          // create directory
-          if (directoryName.Length > 0)
-          {
-            Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
-          }
-
-          if (fileName != String.Empty)
-          {
-            using (FileStream streamWriter = File.Create(entryPath))
+            // Only extract entries that resolve inside the extraction folder
+            string entryPath = Path.GetFullPath(Path.Combine(baseDir, theEntry.Name));
+            if (!entryPath.StartsWith(basePrefix, StringComparison.OrdinalIgnoreCase))
             {
+              continue;
+            }
 
-              int size = 2048;
-              byte[] data = new byte[2048];
-              while (true)
+            string directoryName = Path.GetDirectoryName(theEntry.Name);
+            string fileName = Path.GetFileName(theEntry.Name);
+
+            // create directory
+            if (directoryName.Length > 0)
+            {
+              Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
+            }
+
+            if (fileName != String.Empty)
+            {
+              using (FileStream streamWriter = File.Create(entryPath))
               {
-                size = s.Read(data, 0, data.Length);
-                if (size > 0)
+
+                int size = 2048;
+                byte[] data = new byte[2048];
+                while (true)
                 {
-                  streamWriter.Write(data, 0, size);
-                }
-                else
-                {
-                  break;
+                  size = s.Read(data, 0, data.Length);
+                  if (size > 0)
+                  {
+                    streamWriter.Write(data, 0, size);
+                  }
+                  else
+                  {
+                    break;
+                  }
                 }
               }
             }
           }
         }
       }
-
-      // Restore WD
-      Directory.SetCurrentDirectory(currentDir);
+      finally
+      {
+        // Restore WD
+        Directory.SetCurrentDirectory(currentDir);
+      }
     }
     #endregion
 

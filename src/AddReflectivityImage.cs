@@ -100,6 +100,7 @@ namespace RadarToolsCorrect
       catch (Exception ex)
       {
         Debug.WriteLine(ex.Message);
+        MessageBox.Show("Cannot open " + name + " as a raster image.");
         return null;
       }
     }

@@ -39,7 +39,7 @@ namespace RadarToolsCorrect
 
             string wctMapPath = radarToolsDir + @"\wct-3.7.3-win32.zip";
             string extractedPath = radarToolsDir + @"\wct-3.7.3\" + @"dist\wct-3.7.3.jar";
-            if (!File.Exists(wctMapPath))
+            if (!File.Exists(extractedPath))
             {
                 MessageBox.Show("Install Weather Climate Toolkit takes several minutes. Please wait PATIENTLY!\r\nClick OK to continue.");
                 DownloadWct(wctMapPath);
@@ -64,6 +64,7 @@ namespace RadarToolsCorrect
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+                throw;
             }
         }
 
@@ -73,47 +74,53 @@ namespace RadarToolsCorrect
             string preworkDirectory = Directory.GetCurrentDirectory();
             string targetDirectory = Path.GetDirectoryName(Path.GetFullPath(wctPath));
             Directory.SetCurrentDirectory(targetDirectory);
-            using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctPath)))
+            try
             {
-
-                ZipEntry theEntry;
-                while ((theEntry = s.GetNextEntry()) != null)
+                using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctPath)))
                 {
-                    Console.WriteLine(theEntry.Name);
 
-                    string entryPath = Path.GetFullPath(Path.Combine(targetDirectory, theEntry.Name));
-                    if (!IsInsideFolder(entryPath, targetDirectory))
-                        continue;
-
-                    string directoryName = Path.GetDirectoryName(theEntry.Name);
-                    string fileName = Path.GetFileName(theEntry.Name);
-
-                    if (directoryName.Length > 0)
-                        Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
-
-                    if (fileName != String.Empty)
+                    ZipEntry theEntry;
+                    while ((theEntry = s.GetNextEntry()) != null)
                     {
-                        using (FileStream streamWriter = File.Create(entryPath))
+                        Console.WriteLine(theEntry.Name);
+
+                        string entryPath = Path.GetFullPath(Path.Combine(targetDirectory, theEntry.Name));
+                        if (!IsInsideFolder(entryPath, targetDirectory))
+                            continue;
+
+                        string directoryName = Path.GetDirectoryName(theEntry.Name);
+                        string fileName = Path.GetFileName(theEntry.Name);
+
+                        if (directoryName.Length > 0)
+                            Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
+
+                        if (fileName != String.Empty)
                         {
-                            int size = 2048;
-                            byte[] data = new byte[2048];
-                            while (true)
+                            using (FileStream streamWriter = File.Create(entryPath))
                             {
-                                size = s.Read(data, 0, data.Length);
-                                if (size > 0)
+                                int size = 2048;
+                                byte[] data = new byte[2048];
+                                while (true)
                                 {
-                                    streamWriter.Write(data, 0, size);
-                                }
-                                else
-                                {
-                                    break;
+                                    size = s.Read(data, 0, data.Length);
+                                    if (size > 0)
+                                    {
+                                        streamWriter.Write(data, 0, size);
+                                    }
+                                    else
+                                    {
+                                        break;
+                                    }
                                 }
                             }
                         }
                     }
                 }
             }
-            Directory.SetCurrentDirectory(preworkDirectory);
+            finally
+            {
+                Directory.SetCurrentDirectory(preworkDirectory);
+            }
         }
 
         private static bool IsInsideFolder(string path, string folder)

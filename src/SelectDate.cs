@@ -62,7 +62,7 @@ namespace RadarToolsCorrect
             WebClient client = new WebClient();
             string imgPath = imgDirPath + @"\n0r_" + time.ToString("yyyyMMddHHmm") + ".png";
             string worldFileName = imgDirPath + @"\n0r_" + time.ToString("yyyyMMddHHmm") + ".wld";
-            if (!File.Exists(imgPath))
+            if (!File.Exists(imgPath) || !File.Exists(worldFileName))
             {
                 client.DownloadFile(baseURL + ".png", imgPath);
                 client.DownloadFile(baseURL + ".wld", worldFileName);
@@ -72,7 +72,15 @@ namespace RadarToolsCorrect
 
         private void button2_Click(object sender, EventArgs e)
         {
-            this.caller.ReflectivityImagePath = this.DownloadImage(this.dateTimePicker1.Value);
+            try
+            {
+                this.caller.ReflectivityImagePath = this.DownloadImage(this.dateTimePicker1.Value);
+            }
+            catch (WebException)
+            {
+                MessageBox.Show("No image could be downloaded for this time! Pick another time, or try again later.");
+                return;
+            }
             this.DialogResult = DialogResult.OK;
             SelectDate.lastSelection = this.dateTimePicker1.Value;
             this.Close();

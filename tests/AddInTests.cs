@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS;
@@ -45,7 +46,9 @@ namespace RadarToolsCorrect.Tests
                 {
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text == null)
-                        answer(form);
+                        // outside the tick, so that the timer answers the dialogs it opens; a dialog that the answer
+                        // leaves open when it fails is closed, so that the test fails instead of waiting
+                        form.BeginInvoke((Action)(() => { try { answer(form); } finally { form.Close(); } }));
                     else
                     {
                         seen.Add((string)text.GetValue(form));
@@ -65,6 +68,8 @@ namespace RadarToolsCorrect.Tests
             {
                 timer.Dispose();
                 Console.SetOut(console);
+                foreach (Form form in answered)
+                    form.Dispose(); // here, not in a finalizer, where disposing an owned message box fails
             }
             seen.AddRange(output.ToString().Split('\n').Select(line => line.Trim()));
             return seen;
@@ -73,6 +78,21 @@ namespace RadarToolsCorrect.Tests
         public static IEnumerable<Control> Controls(Control parent)
         {
             return parent.Controls.Cast<Control>();
+        }
+
+        /// <summary>Runs the action while the network is down: every download is refused.</summary>
+        public static T Offline<T>(Func<T> action)
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            try
+            {
+                return action();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
         }
     }
 
@@ -107,6 +127,8 @@ namespace RadarToolsCorrect.Tests
         {
             Assert.Contains("Hello World is disabled.", Click("Hello World"));
 
+            // an install interrupted after the download left the archive but no toolkit
+            File.WriteAllText(Path.Combine(arcMap.AppData, "RadarTools", "wct-3.7.3-win32.zip"), "");
             Assert.Contains(Click("Install WCT"), seen => seen.StartsWith("Install Weather Climate Toolkit takes several minutes."));
             Assert.True(File.Exists(Path.Combine(arcMap.AppData, "RadarTools", "wct-3.7.3", "dist", "wct-3.7.3.jar")));
             Assert.Contains("It is working! PWD=" + typeof(HelloWorld).Assembly.Location, Click("Hello World"));
@@ -117,6 +139,9 @@ namespace RadarToolsCorrect.Tests
         [Fact]
         public void AddRadarLayerAddsTheLabelledStationsOnce()
         {
+            File.Delete(Path.Combine(arcMap.AppData, "RadarTools", "wctmap.zip"));
+            Assert.Contains("Network Error! You could try again later!", User.Offline(() => Click("Add Radar Layer")));
+
             Assert.Contains("WSR-88D Stations: 5 features, 0 selected, label [SITE]", Click("Add Radar Layer"));
 
             Assert.Contains("WSR-88D Stations already loaded.", Click("Add Radar Layer"));
@@ -126,11 +151,15 @@ namespace RadarToolsCorrect.Tests
         [Fact]
         public void AddReflectivityImageAddsTheImageOfTheChosenTime()
         {
-            Click("Add Reflectivity Image", form =>
+            List<string> seen = Click("Add Reflectivity Image", form =>
             {
+                // no image is archived for 00:05: the user is told, and picks another time
+                User.Controls(form).OfType<DateTimePicker>().Single().Value = new DateTime(2004, 8, 13, 0, 5, 0);
+                User.Controls(form).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "Load").PerformClick();
                 User.Controls(form).OfType<DateTimePicker>().Single().Value = new DateTime(2004, 8, 13, 0, 0, 0);
                 User.Controls(form).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "Load").PerformClick();
             });
+            Assert.Contains("No image could be downloaded for this time! Pick another time, or try again later.", seen);
 
             string image = Path.Combine(arcMap.AppData, "RadarTools", "Images", "n0r_200408130000");
             Assert.True(File.Exists(image + ".wld"));
