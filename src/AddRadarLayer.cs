@@ -54,7 +54,7 @@ namespace RadarToolsCorrect
       }
       IWorkspaceFactory pShpWsF = new ShapefileWorkspaceFactoryClass();
       IWorkspace pShpWs = pShpWsF.OpenFromFile(Path.GetDirectoryName(shapefile_path), 0);
-      IFeatureWorkspace pFeatWork = pShpWs as IFeatureWorkspace as IFeatureWorkspace;
+      IFeatureWorkspace pFeatWork = pShpWs as IFeatureWorkspace;
       IFeatureClass pFeatClass = pFeatWork.OpenFeatureClass(Path.GetFileNameWithoutExtension(shapefile_path));
       #endregion
       #region IFeatureLayerConversion - Add to the map
@@ -66,7 +66,7 @@ namespace RadarToolsCorrect
       pFeatLyr.Visible = true;
       pMap.AddLayer(pFeatLyr);
 
-      IGeoFeatureLayer pGeoFeatureLayer = pFeatLyr as IGeoFeatureLayer as IGeoFeatureLayer;
+      IGeoFeatureLayer pGeoFeatureLayer = pFeatLyr as IGeoFeatureLayer;
       pGeoFeatureLayer.DisplayAnnotation = true;
       IAnnotateLayerPropertiesCollection annoProps = pGeoFeatureLayer.AnnotationProperties;
       IAnnotateLayerProperties lyrAnnoProps;

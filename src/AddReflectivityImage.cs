@@ -94,8 +94,7 @@ namespace RadarToolsCorrect
         IWorkspaceFactory wsFactory = new RasterWorkspaceFactoryClass();
         IRasterWorkspace rWs = (IRasterWorkspace)wsFactory.OpenFromFile(path, 0);
         IRasterDataset rDataset = rWs.OpenRasterDataset(name);
-        IGeoDataset gDataset = (IGeoDataset)rDataset;
-        return gDataset;
+        return (IGeoDataset)rDataset;
       }
       catch (Exception ex)
       {

@@ -7,8 +7,7 @@ namespace RadarToolsCorrect
     public double ConvertKM2MI(double km)
     {
       Debug.WriteLine("ConvertKM2MI");
-      double miles = km / 1.609344; 
-      return miles;      
+      return km / 1.609344;
     }
 
   }
