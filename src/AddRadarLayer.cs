@@ -86,14 +86,13 @@ namespace RadarToolsCorrect
     protected string DownloadRadarLayer()
     {
       // Access the addin's unique properties
-      string appDataDir = GlobalSettings.appDataDir;
       string radarToolsDir = GlobalSettings.radarToolsDir;
       if (!Directory.Exists(radarToolsDir))
         Directory.CreateDirectory(radarToolsDir);
 
       // Access the wct jar file
       string wctMapPath = radarToolsDir + @"\wctmap.zip";
-      string fin_path = appDataDir + @"\RadarTools\shapefiles\wsr.shp";
+      string fin_path = radarToolsDir + @"\shapefiles\wsr.shp";
 
       // Download the jar file if it has not already been downloaded
       if (!File.Exists(wctMapPath))

@@ -38,7 +38,7 @@ namespace RadarToolsCorrect
                 Directory.CreateDirectory(radarToolsDir);
 
             string wctMapPath = radarToolsDir + @"\wct-3.7.3-win32.zip";
-            string extractedPath = radarToolsDir + @"\wct-3.7.3\" + @"dist\wct-3.7.3.jar";
+            string extractedPath = GlobalSettings.wctInstallDir + @"\dist\wct-3.7.3.jar";
             if (!File.Exists(extractedPath))
             {
                 MessageBox.Show("Install Weather Climate Toolkit takes several minutes. Please wait PATIENTLY!\r\nClick OK to continue.");

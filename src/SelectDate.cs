@@ -51,8 +51,7 @@ namespace RadarToolsCorrect
 
         private string DownloadImage(System.DateTime time)
         {
-            string appDataDir = Environment.GetEnvironmentVariable("APPDATA");
-            string radarToolsDir = appDataDir + @"\RadarTools";
+            string radarToolsDir = GlobalSettings.radarToolsDir;
             if (!Directory.Exists(radarToolsDir))
                 Directory.CreateDirectory(radarToolsDir);
             string imgDirPath = radarToolsDir + @"\Images";
