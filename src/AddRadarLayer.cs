@@ -120,19 +120,19 @@ namespace RadarToolsCorrect
       }
     }
 
-    void ExtractWctMap(string wctPath)
+    void ExtractWctMap(string wctMapPath)
     {
 
       // Change workspace
       string currentDir = Directory.GetCurrentDirectory();
-      string baseDir = Path.GetDirectoryName(Path.GetFullPath(wctPath));
+      string baseDir = Path.GetDirectoryName(Path.GetFullPath(wctMapPath));
       string basePrefix = baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
       Directory.SetCurrentDirectory(baseDir);
 
       // Extract the zip
       try
       {
-        using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctPath)))
+        using (ZipInputStream s = new ZipInputStream(File.OpenRead(wctMapPath)))
         {
 
           ZipEntry theEntry;

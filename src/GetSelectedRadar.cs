@@ -60,9 +60,9 @@ namespace RadarToolsCorrect
         private ESRI.ArcGIS.Carto.ILayer GetRadarLayer() {
             ESRI.ArcGIS.Carto.IActiveView av = ArcMap.Document.ActiveView;
             ESRI.ArcGIS.Carto.IMap m = av.FocusMap;
-            ESRI.ArcGIS.esriSystem.UID groupLayer = new ESRI.ArcGIS.esriSystem.UIDClass();
-            groupLayer.Value =  "{40A9E885-5533-11D0-98BE-00805F7CED21}";
-            ESRI.ArcGIS.Carto.IEnumLayer layers = m.get_Layers(groupLayer, true);
+            ESRI.ArcGIS.esriSystem.UID typeId = new ESRI.ArcGIS.esriSystem.UIDClass();
+            typeId.Value =  "{40A9E885-5533-11D0-98BE-00805F7CED21}";
+            ESRI.ArcGIS.Carto.IEnumLayer layers = m.get_Layers(typeId, true);
             layers.Reset();
             ESRI.ArcGIS.Carto.ILayer l = layers.Next();
             while (l != null) {

@@ -37,13 +37,13 @@ namespace RadarToolsCorrect
             if (!Directory.Exists(radarToolsDir))
                 Directory.CreateDirectory(radarToolsDir);
 
-            string wctMapPath = radarToolsDir + @"\wct-3.7.3-win32.zip";
+            string wctPath = radarToolsDir + @"\wct-3.7.3-win32.zip";
             string extractedPath = GlobalSettings.wctInstallDir + @"\dist\wct-3.7.3.jar";
             if (!File.Exists(extractedPath))
             {
                 MessageBox.Show("Install Weather Climate Toolkit takes several minutes. Please wait PATIENTLY!\r\nClick OK to continue.");
-                DownloadWct(wctMapPath);
-                ExtractWct(wctMapPath);
+                DownloadWct(wctPath);
+                ExtractWct(wctPath);
                 mainExt.isWctInstalled = true;
             }
             else
@@ -53,13 +53,13 @@ namespace RadarToolsCorrect
             return extractedPath;
         }
         
-        private void DownloadWct(string wctMapPath)
+        private void DownloadWct(string wctPath)
         {
             WebClient client = new WebClient();
             String sURL = "http://www1.ncdc.noaa.gov/pub/data/wct/dist/wct-3.7.3-win32.zip";
             try
             {
-                client.DownloadFile(sURL, wctMapPath);
+                client.DownloadFile(sURL, wctPath);
             }
             catch (Exception ex)
             {

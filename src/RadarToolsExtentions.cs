@@ -9,7 +9,7 @@ using ESRI.ArcGIS.Carto;
 namespace RadarToolsCorrect
 {
   /// <summary>
-  /// This extention checks that the Warning Coordination Toolkit has been installed.
+  /// This extention checks that the Weather and Climate Toolkit has been installed.
   /// Installation is needed by the rest of the scripts targeted WCT inputs.
   /// </summary>
   public partial class RadarToolsExtentions : ESRI.ArcGIS.Desktop.AddIns.Extension
